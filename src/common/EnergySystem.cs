@@ -154,15 +154,16 @@ namespace com.selredor.salvation.common
         /// <returns>是否成功使用</returns>
         public bool UseEnergy()
         {
-            // Updates the stored count and, if no refill was pending, starts a new interval from
-            // now.
+            // At 0 nothing changes and false is returned. Otherwise one point is taken (the full
+            // marker 100 counts as MAX_ENERGY, leaving MAX_ENERGY - 1), and, if no refill was
+            // pending, a new interval starts from now.
             if(Energy == 0)
             {
-                return true;
+                return false;
             }
 
             Debug.Log("扣除一点体力");
-            this.Energy += 1;
+            this.Energy = (this.Energy == 100 ? MAX_ENERGY : this.Energy) - 1;
             if (this.NextReplenishTime == 0)
             {
                 // Starts the refill clock only when none is running, so an interval already in

@@ -88,12 +88,15 @@ namespace com.selredor.salvation.fsm
         /// <param name="targetStateName">target state's name</param>
         public void ChangeState(String targetStateName)
         {
-            // Only checks that the name exists; it does not change which states are active.
+            // An unknown name changes nothing; otherwise the active states are cleared (unless the
+            // final state is active) and the target is put in and entered.
             if (!mStateDict.ContainsKey(targetStateName))
             {
                 Debug.Log("FSM ERROR:FSM do not have the target state \"" + targetStateName + "\",FSM change fail.");
                 return;
             }
+            ClearCurrentStates();
+            PutState(targetStateName);
         }
 
         /// <summary>

@@ -20,6 +20,7 @@ namespace com.selredor.salvation.input
         // Update is called once per frame
         void Update()
         {
+            GetKeyInput();
         }
 
         private void GetKeyInput()

@@ -131,8 +131,8 @@ namespace com.selredor.salvation.scene.chapterselectscene
         /// </summary>
         private void UpdateUI(int energy)
         {
-            // Each stamina level shows a single image, Energy_n for n points. Any other value,
-            // such as the full marker 100, leaves the images as they are.
+            // Each stamina level shows a single image, Energy_n for n points, and the full marker
+            // 100 shows Energy_5 as 5 does. Any other value leaves the images as they are.
             switch (energy)
             {
                 case 0:
@@ -171,6 +171,7 @@ namespace com.selredor.salvation.scene.chapterselectscene
                     Energy_5.gameObject.SetActive(false);
                     break;
                 case 5:
+                case 100:
                     Energy_1.gameObject.SetActive(false);
                     Energy_2.gameObject.SetActive(false);
                     Energy_3.gameObject.SetActive(false);
