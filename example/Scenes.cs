@@ -176,7 +176,7 @@ namespace com.selredor.salvation.example
             hero.AddComponent<KeyInput>();
             manager.WaterMan = hero.transform;
 
-            GameObject blower = Make("Blower", null, 12, -2.75f);
+            GameObject blower = Make("Blower", null, 12, -3.75f);
             Box(blower, 1, 0.5f, true);
             Blower blow = blower.AddComponent<Blower>();
             blow.Wind = Make("Wind", blower, 0, 1.75f, false).transform;
@@ -219,7 +219,8 @@ namespace com.selredor.salvation.example
             manager.TargetObj = Make("Target", null, 10, -2).transform;
             manager.TargetObj.gameObject.AddComponent<SpriteRenderer>();
 
-            GameObject end = Make("End", null, 22, -2);
+            GameObject endPoint = Make("EndPoint", null, 22, -2);
+            GameObject end = Make("End", endPoint);
             end.tag = "End";
             Box(end, 1, 3, true);
             end.AddComponent<TheEnd>();
@@ -238,7 +239,7 @@ namespace com.selredor.salvation.example
             GameObject dropAnimation = Make("SweageDropAni", sewage, 20, 0, false);
             dropAnimation.AddComponent<Animator>();
             sewageManager.SweageDropAni = dropAnimation.transform;
-            sewageManager.End = end.transform;
+            sewageManager.End = endPoint.transform;
             sewageManager.Cam = camera.transform;
             manager.Sewage = sewage.transform;
 

@@ -72,7 +72,11 @@ namespace com.selredor.utils
         /// <param name="data">存档数据，整个写入文件</param>
         public void Save(JsonData data)
         {
-            File.WriteAllText(SavePath, data.ToJson());
+            // Written through a JsonWriter: data.ToJson() keeps the text of its last call, which
+            // misses changes made inside nested entries since.
+            JsonWriter writer = new JsonWriter();
+            data.ToJson(writer);
+            File.WriteAllText(SavePath, writer.ToString());
         }
     }
 }
