@@ -233,15 +233,16 @@ namespace com.selredor.salvation.example
             water.AddComponent<Sweage>().Manager = sewage.transform;
             sewageManager.SweagePart = water.transform;
             sewageManager.SewageTop = Make("SewageTop", water, 0, 2).transform;
-            sewageManager.OutTop = Make("OutTop", sewage, 1, 0.3f).transform;
+            sewageManager.OutTop = Make("OutTop", sewage, 1, 0.25f).transform;
             sewageManager.FallPart = Make("FallPart", sewage, 1, 1).transform;
-            sewageManager.Bubbles = Make("Bubbles", sewage, 1, 0.3f, false).transform;
+            sewageManager.Bubbles = Make("Bubbles", sewage, 1, 0.25f, false).transform;
             GameObject dropAnimation = Make("SweageDropAni", sewage, 20, 0, false);
             dropAnimation.AddComponent<Animator>();
             sewageManager.SweageDropAni = dropAnimation.transform;
             sewageManager.End = endPoint.transform;
             sewageManager.Cam = camera.transform;
             manager.Sewage = sewage.transform;
+            sun.Sewage = sewage.transform;
 
             GameObject sounds = Make("SoundPlayer");
             SoundPlayer player = sounds.AddComponent<SoundPlayer>();
