@@ -1,10 +1,8 @@
-using System;
 using LitJson;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using com.selredor.salvation.common;
-using com.selredor.utils;
 using ChapterSelect = com.selredor.salvation.scene.chapterselectscene;
 
 namespace com.selredor.salvation.tests
@@ -14,11 +12,6 @@ namespace com.selredor.salvation.tests
     /// </summary>
     public class ChapterSelectTests
     {
-        private static double Now
-        {
-            get { return TimeUtil.GetTimeSpanForSecond(DateTime.Now); }
-        }
-
         [Fact]
         public void LockedChaptersStayShutAndChapterOneShowsItsFilmOnce()
         {
@@ -92,11 +85,11 @@ namespace com.selredor.salvation.tests
             Assert.True(Play.Active("Canvas/Energy/Energy_4"));
             Assert.False(Play.Active("Canvas/Energy/Energy_5"));
             Assert.True(Play.Active("Canvas/Energy/Sleep"));
-            EnergySystem.Instance().NextReplenishTime = Now + 125;
+            EnergySystem.Instance().NextReplenishTime = Play.Now + 125;
             Play.Wait(1.1f);
             Assert.Matches("^0:2:[45]$", Play.Find("Canvas/Energy/CountDown/Time").GetComponent<Text>().text);
 
-            EnergySystem.Instance().NextReplenishTime = Now - 1;
+            EnergySystem.Instance().NextReplenishTime = Play.Now - 1;
             Play.Wait(1.1f);
             Assert.Equal(100, EnergySystem.Instance().Energy);
             Assert.True(Play.Active("Canvas/Energy/Energy_5"));
@@ -109,11 +102,11 @@ namespace com.selredor.salvation.tests
         [Fact]
         public void RegainingFocusAddsThePointsEarnedMeanwhile()
         {
-            Play.Reset("Chapter Select", 2, save => save["replenishTime"] = (int)(Now - 5000));
+            Play.Reset("Chapter Select", 2, save => save["replenishTime"] = (int)(Play.Now - 5000));
             Play.Run("focus on", "wait 0.04");
             Assert.Equal(4, EnergySystem.Instance().Energy);
             Assert.True(Play.Active("Canvas/Energy/Energy_4"));
-            Assert.InRange(EnergySystem.Instance().NextReplenishTime - Now, 2195, 2201);
+            Assert.InRange(EnergySystem.Instance().NextReplenishTime - Play.Now, 2195, 2201);
         }
 
         [Fact]

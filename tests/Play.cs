@@ -45,6 +45,11 @@ namespace com.selredor.salvation.tests
             return Find(path) != null && Find(path).activeInHierarchy;
         }
 
+        public static double Now
+        {
+            get { return TimeUtil.GetTimeSpanForSecond(DateTime.Now); }
+        }
+
         public static string Scene
         {
             get { return SceneManager.GetActiveScene().name; }

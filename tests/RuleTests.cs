@@ -1,11 +1,9 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 using com.selredor.salvation.common;
 using com.selredor.salvation.fsm;
 using com.selredor.salvation.scene.gamescene;
-using com.selredor.utils;
 
 namespace com.selredor.salvation.tests
 {
@@ -14,11 +12,6 @@ namespace com.selredor.salvation.tests
     /// </summary>
     public class RuleTests
     {
-        private static double Now
-        {
-            get { return TimeUtil.GetTimeSpanForSecond(DateTime.Now); }
-        }
-
         [Fact]
         public void UsingStaminaTakesAPointFromFullAndNothingWhenEmpty()
         {
@@ -26,7 +19,7 @@ namespace com.selredor.salvation.tests
             EnergySystem energy = EnergySystem.Instance();
             Assert.True(energy.UseEnergy());
             Assert.Equal(4, energy.Energy);
-            Assert.InRange(energy.NextReplenishTime - Now, 3598, 3601);
+            Assert.InRange(energy.NextReplenishTime - Play.Now, 3598, 3601);
             double next = energy.NextReplenishTime;
             Assert.True(energy.UseEnergy());
             Assert.Equal(3, energy.Energy);
@@ -44,7 +37,7 @@ namespace com.selredor.salvation.tests
         {
             Play.Reset("MainScene", 4);
             EnergySystem energy = EnergySystem.Instance();
-            energy.ReplenishEnergy(Now + 3600, 2);
+            energy.ReplenishEnergy(Play.Now + 3600, 2);
             Assert.Equal(100, energy.Energy);
             Assert.Equal(0, energy.NextReplenishTime);
             Assert.Equal(0, (int)Play.Save["replenishTime"]);
@@ -58,13 +51,13 @@ namespace com.selredor.salvation.tests
         {
             Play.Reset("MainScene", 3);
             EnergySystem energy = EnergySystem.Instance();
-            energy.Init(3, Now + 100);
+            energy.Init(3, Play.Now + 100);
             Assert.Equal(3, energy.Energy);
-            energy.Init(1, Now - 3 * 3600 - 10);
+            energy.Init(1, Play.Now - 3 * 3600 - 10);
             Assert.Equal(100, energy.Energy);
-            energy.Init(1, Now - 3600 - 10);
+            energy.Init(1, Play.Now - 3600 - 10);
             Assert.Equal(3, energy.Energy);
-            Assert.InRange(energy.NextReplenishTime - Now, 3588, 3591);
+            Assert.InRange(energy.NextReplenishTime - Play.Now, 3588, 3591);
             Assert.Equal(3, (int)Play.Save["power"]);
         }
 
