@@ -72,7 +72,8 @@ namespace com.selredor.salvation.example
                     Host.Background(words[1] == "on");
                     break;
                 case "show":
-                    if (words.Length > 1 && Find(words[1]) != null) Show(Find(words[1]).transform, "");
+                    GameObject shown = words.Length > 1 ? Find(words[1]) : null;
+                    if (shown != null) Show(shown.transform, "");
                     else foreach (GameObject root in Host.Roots) Show(root.transform, "");
                     break;
                 case "save":

@@ -41,7 +41,8 @@ namespace UnityEngine
         {
             foreach (GameObject go in Host.Objects.ToArray())
             {
-                if (go.activeInHierarchy && go.GetComponent(type) != null) return go.GetComponent(type);
+                Component component = go.activeInHierarchy ? go.GetComponent(type) : null;
+                if (component != null) return component;
             }
             return null;
         }

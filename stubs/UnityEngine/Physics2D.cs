@@ -23,13 +23,18 @@ namespace UnityEngine
         internal static void Step()
         {
             List<Collider2D> colliders = new List<Collider2D>();
+            HashSet<Collider2D> onBodies = new HashSet<Collider2D>();
             foreach (GameObject go in Host.Objects)
             {
-                if (go.activeInHierarchy && go.GetComponent<Collider2D>() is Collider2D collider && collider.enabled) colliders.Add(collider);
+                if (go.activeInHierarchy && go.GetComponent<Collider2D>() is Collider2D collider && collider.enabled)
+                {
+                    colliders.Add(collider);
+                    if (collider.GetComponentInParent<Rigidbody2D>() != null) onBodies.Add(collider);
+                }
             }
             foreach (GameObject go in Host.Objects.ToArray())
             {
-                if (go.activeInHierarchy && go.GetComponent<Rigidbody2D>() is Rigidbody2D body) Move(body, colliders);
+                if (go.activeInHierarchy && go.GetComponent<Rigidbody2D>() is Rigidbody2D body) Move(body, colliders, onBodies);
             }
 
             Dictionary<(Collider2D, Collider2D), bool> contacts = new Dictionary<(Collider2D, Collider2D), bool>();
@@ -38,7 +43,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     Collider2D a = colliders[i], b = colliders[j];
-                    if ((a.GetComponentInParent<Rigidbody2D>() != null || b.GetComponentInParent<Rigidbody2D>() != null) && a.bounds.Intersects(b.bounds))
+                    if ((onBodies.Contains(a) || onBodies.Contains(b)) && a.bounds.Intersects(b.bounds))
                     {
                         contacts[(a, b)] = _Contacts.TryGetValue((a, b), out bool wasTrigger) ? wasTrigger : a.isTrigger || b.isTrigger;
                     }
@@ -56,7 +61,7 @@ namespace UnityEngine
             }
         }
 
-        private static void Move(Rigidbody2D body, List<Collider2D> colliders)
+        private static void Move(Rigidbody2D body, List<Collider2D> colliders, HashSet<Collider2D> onBodies)
         {
             body.velocity += gravity * body.gravityScale * Time.FRAME;
             Vector3 previous = body.transform.position;
@@ -65,7 +70,7 @@ namespace UnityEngine
             if (own == null || own.isTrigger) return;
             foreach (Collider2D solid in colliders)
             {
-                if (solid.isTrigger || solid.GetComponentInParent<Rigidbody2D>() != null || !Overlaps(own.bounds, solid.bounds)) continue;
+                if (solid.isTrigger || onBodies.Contains(solid) || !Overlaps(own.bounds, solid.bounds)) continue;
                 Vector3 position = body.transform.position;
                 if (body.velocity.y <= 0 && own.bounds.min.y - (position.y - previous.y) >= solid.bounds.max.y - EPSILON)
                 {
