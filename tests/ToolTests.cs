@@ -113,9 +113,11 @@ namespace com.selredor.salvation.tests
         public void TheSpongeRisesStaysAndSinks()
         {
             Play.Level("1_1");
-            Play.Wait(2.6f);
-            Assert.InRange(Play.Find("Sponge").transform.position.y, -2.75f, -2.7f);
+            Play.Wait(2.2f);
             Assert.True(Playing("SpongeShow"));
+            Play.Wait(0.4f);
+            Assert.InRange(Play.Find("Sponge").transform.position.y, -2.75f, -2.7f);
+            Assert.False(Playing("SpongeShow"));
             Play.Wait(1.8f);
             Assert.InRange(Play.Find("Sponge").transform.position.y, -2.75f, -2.7f);
             Play.Wait(0.8f);

@@ -56,13 +56,14 @@ namespace com.selredor.salvation.common
             // before it is destroyed.
             DontDestroyOnLoad(gameObject);
 
-            // The first instance wins; copies placed in later scenes destroy themselves.
+            // The first instance wins (also when Instance already looked it up); copies placed in
+            // later scenes destroy themselves.
             if (_Instance == null)
             {
                 this._CurrentMusic = MUSIC.Null;
                 _Instance = this;
             }
-            else
+            else if (_Instance != this)
             {
                 DestroyObject(gameObject);
             }

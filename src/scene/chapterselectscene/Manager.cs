@@ -76,8 +76,11 @@ namespace com.selredor.salvation.scene.chapterselectscene
 			OneWaySDK.onOneWaySDKDidFinishEvent += delegate (string placement, string state) {
 				Debug.Log("OneWaySDK广告播放完毕");
 				MusicPlayer.Instance.ChangeVolume(0.5f);
-				// The grant is not tied to the finish state, so any finished ad counts.
-				RestoreEnergy();
+				// Only an ad watched to the end grants energy; a skipped one does not.
+				if (state == "COMPLETED")
+				{
+					RestoreEnergy();
+				}
 				IsBeginRestoreEnergy = false;
 			};
 

@@ -28,6 +28,7 @@ namespace com.selredor.salvation.scene.gamescene.tools
 
         private bool _IsUpFinished;                     //移动到高点是否已完成
         private bool _IsDownFinished;                   //移动到低点是否已完成
+        private bool _IsShowSoundPlayed;                //本次上升的音效是否已播放
 
         /// <summary>
         /// 执行道具效果
@@ -51,8 +52,7 @@ namespace com.selredor.salvation.scene.gamescene.tools
             {
                 _HideTime -= Time.deltaTime;
             }
-            // Show runs every frame until the top is reached, so the sound can retrigger each
-            // frame while the sponge rises on screen.
+            // Show runs every frame until the top is reached; its sound plays once a rise.
             if (_HideTime <= 0&&!_IsUpFinished)
             {
                 Show();
@@ -77,6 +77,7 @@ namespace com.selredor.salvation.scene.gamescene.tools
                 {
                     _IsDownFinished=true;
                     _IsUpFinished=false;
+                    _IsShowSoundPlayed=false;
                     _HideTime = HideTime;
                 }
             }
@@ -88,10 +89,11 @@ namespace com.selredor.salvation.scene.gamescene.tools
         private void Show()
         {
             //如果当前道具在相机内
-            if (IsInCamera(GetComponent<Collider2D>().bounds))
+            if (!_IsShowSoundPlayed && IsInCamera(GetComponent<Collider2D>().bounds))
             {
                 //播放音效
                 SoundPlayer.Instance().Play(SoundPlayer.SOUND.SpongeShow);
+                _IsShowSoundPlayed = true;
             }
 
             //这里不需要考虑重力的方向了，因为某些场景中重力已经反向了
