@@ -159,7 +159,7 @@ namespace com.selredor.salvation.scene.gamescene
             else
             {
                 _IsFollow = false;
-                _WaterManOffset = base.transform.position - WaterMan.position;
+                _WaterManOffset = transform.position - WaterMan.position;
             }
 
             if (_IsFollow && _IsCamMoveForVertical == false)
@@ -167,14 +167,14 @@ namespace com.selredor.salvation.scene.gamescene
                 Vector3 target = WaterMan.position + _WaterManOffset;
                 // Y is held at the camera's height, so vertical moves come only from the stepped
                 // up/down tweens below.
-                target.y = base.transform.position.y;
+                target.y = transform.position.y;
                 // The Lerp factor is Time.deltaTime, so the camera closes about that fraction of
                 // the gap each step, giving a soft lag rather than a hard lock.
-                base.transform.position = Vector3.Lerp(base.transform.position, target,
+                transform.position = Vector3.Lerp(transform.position, target,
                                                        1f * Time.deltaTime);
 
                 //背景偏移
-                Bg.position = new Vector3(base.transform.position.x, Bg.position.y, 0);
+                Bg.position = new Vector3(transform.position.x, Bg.position.y, 0);
             }
 
             //当人在上面且摄像机不在上面, 摄像机上方移动
@@ -184,7 +184,7 @@ namespace com.selredor.salvation.scene.gamescene
                 // The flag is cleared again in the same call, right after the tween starts, so
                 // input is not held back for the whole tween.
                 WaterMan.GetComponent<WaterdropMan>().IsNotControll = true;
-                Vector3 target = new Vector3(base.transform.position.x, base.transform.position.y + MoveUpDistance, base.transform.position.z);
+                Vector3 target = new Vector3(transform.position.x, transform.position.y + MoveUpDistance, transform.position.z);
                 CamMoveForVertical(target);
                 _CamIsUp = true;
                 WaterMan.GetComponent<WaterdropMan>().IsNotControll = false;
@@ -195,7 +195,7 @@ namespace com.selredor.salvation.scene.gamescene
                 && WaterMan.GetComponent<WaterdropMan>().IsOnGround)
             {
                 WaterMan.GetComponent<WaterdropMan>().IsNotControll = true;
-                Vector3 target = new Vector3(base.transform.position.x, base.transform.position.y - MoveUpDistance, base.transform.position.z);
+                Vector3 target = new Vector3(transform.position.x, transform.position.y - MoveUpDistance, transform.position.z);
                 CamMoveForVertical(target);
                 _CamIsUp = false;
                 WaterMan.GetComponent<WaterdropMan>().IsNotControll = false;
@@ -346,7 +346,7 @@ namespace com.selredor.salvation.scene.gamescene
             // After a 1.5 s delay and a 2 s fade, GoToNextScene is called by name through iTween's
             // message, so the method name must not change.
             ht.Add("oncomplete", "GoToNextScene");
-            ht.Add("oncompletetarget", base.gameObject);
+            ht.Add("oncompletetarget", gameObject);
             ht.Add("time", 2f);            //动画播放时间
             ht.Add("delay", 1.5f);
             ht.Add("easeType", iTween.EaseType.easeInQuad);       //播放方式
@@ -373,10 +373,10 @@ namespace com.selredor.salvation.scene.gamescene
             Hashtable hashtable = new Hashtable();
             hashtable.Add("position", target);          //目标位置
             hashtable.Add("oncomplete", "CamMoveUpOrDownFinished");
-            hashtable.Add("oncompletetarget", base.gameObject);
+            hashtable.Add("oncompletetarget", gameObject);
             hashtable.Add("time", 0.5f); //移动速度
             hashtable.Add("easeType", iTween.EaseType.linear); //移动方式
-            iTween.MoveTo(base.gameObject, hashtable);
+            iTween.MoveTo(gameObject, hashtable);
         }
 
 

@@ -55,7 +55,7 @@ namespace com.selredor.salvation.scene.gamescene
             // Places this object at the camera's bottom-left viewport corner, at the camera's
             // distance on z.
             Vector3 wordPosition = Camera.main.ViewportToWorldPoint(new Vector3(0, 0, Mathf.Abs(-Camera.main.transform.position.z)));
-            base.transform.position = wordPosition;
+            transform.position = wordPosition;
         }
 
         // Use this for initialization
@@ -67,7 +67,7 @@ namespace com.selredor.salvation.scene.gamescene
             _Offset = End.position.y - SweagePart.position.y;
             // The horizontal gap from the camera is kept each frame, so the water stays in the
             // same screen spot as the camera pans.
-            _CamOffset = Cam.position.x - base.transform.position.x;
+            _CamOffset = Cam.position.x - transform.position.x;
             _IsPause = false;
         }
 
@@ -126,7 +126,7 @@ namespace com.selredor.salvation.scene.gamescene
             MoveEnd();
 
             //跟随摄像机
-            base.transform.position = new Vector3(Cam.position.x - _CamOffset, base.transform.position.y, base.transform.position.z);
+            transform.position = new Vector3(Cam.position.x - _CamOffset, transform.position.y, transform.position.z);
         }
 
         /// <summary>

@@ -33,16 +33,16 @@ namespace com.selredor.salvation.scene.gamescene.tools
         public void Show()
         {
             //计算飞行距离与速度从而获得飞行所用时间
-            float time = Vector2.Distance(base.transform.position, Target.position) / FlyVelocity;
+            float time = Vector2.Distance(transform.position, Target.position) / FlyVelocity;
             Hashtable hashtable = new Hashtable();
             hashtable.Add("easeType", iTween.EaseType.linear);
             hashtable.Add("time", time);
             hashtable.Add("delay", 0.1f);
             // Called by name from iTween's oncomplete.
             hashtable.Add("oncomplete", "DestroySelf");
-            hashtable.Add("oncompletetarget", base.gameObject);
+            hashtable.Add("oncompletetarget", gameObject);
             hashtable.Add("position", Target.position);
-            iTween.MoveTo(base.gameObject, hashtable);
+            iTween.MoveTo(gameObject, hashtable);
         }
 
         /// <summary>
@@ -50,7 +50,7 @@ namespace com.selredor.salvation.scene.gamescene.tools
         /// </summary>
         private void DestroySelf()
         {
-            Destroy(base.gameObject);
+            Destroy(gameObject);
         }
     }
 }

@@ -29,7 +29,7 @@ namespace com.selredor.salvation.scene.gamescene.tools
         void Start()
         {
             _DelayTime = Delay;
-            _SourcePosition = base.transform.position;
+            _SourcePosition = transform.position;
             _IsFinished = true;
         }
 
@@ -69,9 +69,9 @@ namespace com.selredor.salvation.scene.gamescene.tools
             hashtable.Add("time", DropTime);
             // Raise and Finish are called by name through iTween messages.
             hashtable.Add("oncomplete", "Raise");
-            hashtable.Add("oncompletetarget", base.gameObject);
+            hashtable.Add("oncompletetarget", gameObject);
             hashtable.Add("position", Target.position);
-            iTween.MoveTo(base.gameObject, hashtable);
+            iTween.MoveTo(gameObject, hashtable);
         }
 
         /// <summary>
@@ -83,9 +83,9 @@ namespace com.selredor.salvation.scene.gamescene.tools
             hashtable.Add("easeType", iTween.EaseType.linear);
             hashtable.Add("time", DropTime);
             hashtable.Add("oncomplete", "Finish");
-            hashtable.Add("oncompletetarget", base.gameObject);
+            hashtable.Add("oncompletetarget", gameObject);
             hashtable.Add("position", _SourcePosition);
-            iTween.MoveTo(base.gameObject, hashtable);
+            iTween.MoveTo(gameObject, hashtable);
         }
 
         /// <summary>

@@ -41,7 +41,7 @@ namespace com.selredor.salvation.scene.gamescene.tools
         {
             _HideTime = HideTime;
             _ShowTime = 0;
-            _HidePosition = base.transform.position;
+            _HidePosition = transform.position;
             _ShowPosition = _HidePosition + new Vector2(0, RaiseDistance);
         }
 
@@ -58,7 +58,7 @@ namespace com.selredor.salvation.scene.gamescene.tools
                 Show();
                 // The check comes after a move, so the sponge can overshoot its end point by up to
                 // one frame's step.
-                if (base.transform.position.y >= _ShowPosition.y)
+                if (transform.position.y >= _ShowPosition.y)
                 {
                     _IsUpFinished=true;
                     _IsDownFinished=false;
@@ -73,7 +73,7 @@ namespace com.selredor.salvation.scene.gamescene.tools
             if (_ShowTime <= 0&&!_IsDownFinished)
             {
                 Hide();
-                if (base.transform.position.y <= _HidePosition.y)
+                if (transform.position.y <= _HidePosition.y)
                 {
                     _IsDownFinished=true;
                     _IsUpFinished=false;

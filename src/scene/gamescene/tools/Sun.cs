@@ -21,9 +21,9 @@ namespace com.selredor.salvation.scene.gamescene.tools
         {
             // Once used, the sun falls under gravity and becomes a trigger, so it passes through
             // objects until it touches the sewage.
-            base.transform.GetComponent<Rigidbody2D>().gravityScale = 1;
+            transform.GetComponent<Rigidbody2D>().gravityScale = 1;
             //设置碰撞体为触发器
-            base.transform.GetComponent<BoxCollider2D>().isTrigger = true;
+            transform.GetComponent<BoxCollider2D>().isTrigger = true;
         }
         // Use this for initialization
         void Start()
@@ -47,7 +47,7 @@ namespace com.selredor.salvation.scene.gamescene.tools
             {
                 // Destroy takes effect at the end of the frame, so the sound and Drop calls below
                 // still run.
-                Destroy(base.gameObject);
+                Destroy(gameObject);
                 SoundPlayer.Instance().Play(SoundPlayer.SOUND.SewageFall);
                 Sewage.GetComponent<SewageManager>().Drop(DropDistance);
             }

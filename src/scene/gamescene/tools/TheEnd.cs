@@ -36,8 +36,8 @@ namespace com.selredor.salvation.scene.gamescene.tools
             hashtable.Add("time", ShakeTime);
             hashtable.Add("loopType", "pingPong");
             hashtable.Add("islocal", true);
-            hashtable.Add("position", base.transform.localPosition + new Vector3(0, ShakeAmount, 0));
-            iTween.MoveTo(base.gameObject, hashtable);
+            hashtable.Add("position", transform.localPosition + new Vector3(0, ShakeAmount, 0));
+            iTween.MoveTo(gameObject, hashtable);
         }
     }
 }

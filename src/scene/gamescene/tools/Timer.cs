@@ -34,7 +34,7 @@ namespace com.selredor.salvation.scene.gamescene.tools
                 Manager.Instance().Clocks[i].FindChild("Stop").gameObject.SetActive(true);
             }
             Manager.Instance().Sewage.GetComponent<SewageManager>().Pause(PauseTime);
-            Destroy(base.gameObject);
+            Destroy(gameObject);
         }
 
         // Use this for initialization
@@ -58,8 +58,8 @@ namespace com.selredor.salvation.scene.gamescene.tools
             hashtable.Add("easeType", iTween.EaseType.linear);
             hashtable.Add("time", ShakeTime);
             hashtable.Add("loopType", "pingPong");
-            hashtable.Add("position", base.transform.position + new Vector3(0, ShakeAmount, 0));
-            iTween.MoveTo(base.gameObject, hashtable);
+            hashtable.Add("position", transform.position + new Vector3(0, ShakeAmount, 0));
+            iTween.MoveTo(gameObject, hashtable);
         }
     }
 }
