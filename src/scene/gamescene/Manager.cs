@@ -254,7 +254,7 @@ namespace com.selredor.salvation.scene.gamescene
                         foreach (JsonData temp in GlobalManager.Instance().SaveData["unlock"][i]["sub"])
                         {
                             //如果有当前记录
-                            if (temp.Equals((JsonData)nextLevel))
+                            if (temp.Equals(nextLevel))
                             {
                                 Debug.Log(nextLevel + "已解锁");
                                 //则设置存有当前关卡的变量为true

@@ -54,8 +54,8 @@ namespace com.selredor.salvation.scene.gamescene
         {
             // Places this object at the camera's bottom-left viewport corner, at the camera's
             // distance on z.
-            Vector3 wordPosition = Camera.main.ViewportToWorldPoint(new Vector3(0, 0, Mathf.Abs(-Camera.main.transform.position.z)));
-            transform.position = wordPosition;
+            Vector3 worldPosition = Camera.main.ViewportToWorldPoint(new Vector3(0, 0, Mathf.Abs(-Camera.main.transform.position.z)));
+            transform.position = worldPosition;
         }
 
         // Use this for initialization

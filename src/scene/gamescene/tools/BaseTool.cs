@@ -33,8 +33,7 @@ namespace com.selredor.salvation.scene.gamescene.tools
         public bool IsInCamera(Bounds bounds)
         {
             Plane[] planes = GeometryUtility.CalculateFrustumPlanes(Camera.main);
-            bool temp = GeometryUtility.TestPlanesAABB(planes, bounds);
-            return temp;
+            return GeometryUtility.TestPlanesAABB(planes, bounds);
         }
     }
 }
